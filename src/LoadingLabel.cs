@@ -1,0 +1,15 @@
+public class LoadingLabel : UnityEngine.MonoBehaviour {
+	public LoadingLabel () {
+	}
+
+	/// <summary>
+	/// Runs once before the first frame; needs an MLabel on this object.
+	/// </summary>
+	void Start () {
+		// Localize the label immediately at startup
+		gameObject.GetComponent<MLabel>().text = Localization.getText("loading");
+	}
+
+	void Update () {
+	}
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections;
+
+using System.Xml.Schema;
+
+public class XMLNode : Hashtable
+{
+    public XMLNode()
+    {
+
+    }
+
+    public XMLNodeList GetNodeList(string path)
+    {
+        return GetObject(path) as XMLNodeList;
+    }
+
+    public XMLNode GetNode(string path)
+    {
+        return GetObject(path) as XMLNode;
+    }
+
+    public string GetValue(string path)
+    {
+        return GetObject(path) as string;
+    }
+
+    /// <summary>
+    /// Path is keys joined by '&gt;'; a key holding a list must be followed by a numeric index,
+    /// e.g. "a&gt;b&gt;0&gt;c". A non-numeric or out-of-range index throws.
+    /// </summary>
+    private object GetObject(string path)
+    {
+        string[] names = path.Split('>');
+        XMLNode temp_node = this;
+        XMLNodeList temp_node_list = null;
+        bool only_list = false;
+        {
+            int i = 0;
+            object temp_obj;
+            for (; i < names.Length; i++)
+            {
+                if (only_list)
+                {
+                    temp_node = (XMLNode)temp_node_list[int.Parse(names[i])];
+                    temp_obj = temp_node;
+                    only_list = false;
+                }
+                else
+                {
+                    // A missing key gives null, which is returned at once.
+                    temp_obj = temp_node[names[i]];
+                    if (temp_obj is ArrayList)
+                    {
+                        temp_node_list = (XMLNodeList)(temp_obj as ArrayList);
+                        only_list = true;
+                    }
+                    else
+                    {
+                        if (i != names.Length - 1)
+                        {
+                            string temp_str = string.Empty;
+                            for (int j = 0; j <= i; j++)
+                            {
+                                temp_str += '>' + names[j];
+                            }
+                        }
+                        return temp_obj;
+                    }
+                }
+            }
+        }
+        // A path ending on a list name returns the whole list.
+        if (only_list)
+        {
+            return temp_node_list;
+        }
+        return temp_node;
+    }
+}
+
+public class XMLNodeList : ArrayList
+{
+    public XMLNodeList()
+    {
+    }
+
+    public XMLNode Pop()
+    {
+        XMLNode _Node = null;
+        // Throws on an empty list, since Count - 1 is -1.
+        _Node = (XMLNode)this[Count - 1];
+        Remove(_Node);
+        return _Node;
+    }
+
+    public int Push(XMLNode item)
+    {
+        Add(item);
+        // Returns the new count, not the item's index.
+        return Count;
+    }
+}
