@@ -66,6 +66,26 @@ public class Game : MScene
 			getSound("UpSnd").play ();
 			showPause ();
 		};
+		buildBtn.onDown = delegate(MButton a) {
+			getSound("DownSnd").play ();
+		};
+		buildBtn.onClick = delegate(MButton a) {
+			getSound("UpSnd").play ();
+			WindowsController.instance.build.SetActive (true);
+			if (TutorialController.instance.contr (a.name))
+				TutorialController.instance.ShowState (TutorialController.instance.stateTutorial + 1);
+		};
+		getButton("ShopBtn").onDown = delegate(MButton a) {
+			getSound("DownSnd").play ();
+		};
+		getButton("ShopBtn").onClick = delegate(MButton a) {
+			getSound("UpSnd").play ();
+			WindowsController.instance.shop.SetActive (true);
+		};
+		TutorialController.instance.infobox.GetComponent<MButton> ().onClick = delegate(MButton a) {
+			if (TutorialController.instance.contr (a.name))
+				TutorialController.instance.ShowState (TutorialController.instance.stateTutorial + 1);
+		};
 
         if (sortByLayer)
             distribToLayer();

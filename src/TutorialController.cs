@@ -60,8 +60,7 @@ public class TutorialController : MonoBehaviour
         }
     }
     /// <summary>
-    /// TutorialIntro is never assigned here, and step 7's label is read directly in state 23 rather
-    /// than from TuturialStep7.
+    /// TutorialIntro is never assigned here.
     /// </summary>
     void Start()
     {
@@ -74,7 +73,7 @@ public class TutorialController : MonoBehaviour
         TutorialStep5 = Localization.getText("TutorialStep5");
         TutorialStep6 = Localization.getText("TutorialStep6");
         TuturialStep7 = Localization.getText("TutorialStep7");
-        TuturialStep8 = Localization.getText("TuturialStep8");
+        TuturialStep8 = Localization.getText("TutorialStep8");
     }
     private bool _TutorialActive = false;
     public bool TutorialActive
@@ -302,7 +301,7 @@ public class TutorialController : MonoBehaviour
                 buildBtn.enable = true;
                 infobox.SetActive(true);
                 DisableHighlight();
-                GameObject.Find("tutorialLabel").GetComponent<MLabel>().text = Localization.getText("TuturialStep7");
+                GameObject.Find("tutorialLabel").GetComponent<MLabel>().text = TuturialStep7;
 
                 buildBtn.GetComponent<ColorHighlight>().enabled = true;
                 btn = buildBtn.name;

@@ -51,6 +51,14 @@ public class WindowsController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        // The message windows close on a click.
+        MButtonDelegate close = delegate(MButton a) {
+            a.gameObject.SetActive(false);
+        };
+        levelUp.GetComponent<MButton>().onClick = close;
+        notResWindow.GetComponent<MButton>().onClick = close;
+        buildingInfo.GetComponent<MButton>().onClick = close;
+        dayBonus.GetComponent<MButton>().onClick = close;
     }
     /// <summary>
     /// windowsShow is recomputed every frame; pause and dayBonus do not count as windows here.

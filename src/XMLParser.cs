@@ -2,6 +2,43 @@ using System;
 using System.Collections;
 
 using System.Xml.Schema;
+using System.Xml;
+
+public class XMLParser
+{
+    /// <summary>
+    /// Reads XML into XMLNode: "_name", "_text", "@attribute", and an XMLNodeList for each child tag.
+    /// </summary>
+    public XMLNode Parse(string content)
+    {
+        XmlDocument document = new XmlDocument();
+        document.LoadXml(content);
+        return Read(document);
+    }
+
+    private XMLNode Read(XmlNode xml)
+    {
+        XMLNode node = new XMLNode();
+        node["_name"] = xml.Name;
+        node["_text"] = xml.InnerText;
+        if (xml.Attributes != null)
+            foreach (XmlAttribute attribute in xml.Attributes)
+                node["@" + attribute.Name] = attribute.Value;
+        foreach (XmlNode child in xml.ChildNodes)
+        {
+            if (child.NodeType != XmlNodeType.Element)
+                continue;
+            XMLNodeList list = node[child.Name] as XMLNodeList;
+            if (list == null)
+            {
+                list = new XMLNodeList();
+                node[child.Name] = list;
+            }
+            list.Push(Read(child));
+        }
+        return node;
+    }
+}
 
 public class XMLNode : Hashtable
 {

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the GUI controls.
+/// </summary>
+public class MUIComponent : MonoBehaviour
+{
+}
