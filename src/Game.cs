@@ -173,6 +173,7 @@ public class Game : MScene
 	private void showFinish(string text)
 	{
 		if (!finish.activeSelf) {
+			finish.GetComponent<MFinish>().label.text = text;
 			finish.SetActive(true);
 		}
 	}
@@ -188,14 +189,15 @@ public class Game : MScene
 
 	
 	/// <summary>
-	/// Only a win records stars and raises maxLevels, and every win raises it by one.
+	/// Only a win records stars, and only a win of the last unlocked level raises maxLevels by one.
 	/// </summary>
 	private void Complete(bool complete, int stars)
 	{
 		showFinish(Localization.getText((complete)?"Win!":"Lose!"));
 		if (complete) {
 			MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
-			MApplication.instance.profile.maxLevels ++;
+			if (MApplication.instance.currentLevel >= MApplication.instance.profile.maxLevels)
+				MApplication.instance.profile.maxLevels ++;
 		}
 	}
 

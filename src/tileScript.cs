@@ -41,7 +41,7 @@ public class tileScript : MonoBehaviour
         int random = UnityEngine.Random.Range(0, 4);
         if (random == 0)
         {
-            (gameObject.renderer as SpriteRenderer).sprite = Resources.Load<Sprite>("image/ground2");
+            (gameObject.renderer as SpriteRenderer).sprite = Resources.Load<Sprite>("image/ground1");
         }
         if (random == 1)
         {
