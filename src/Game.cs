@@ -46,7 +46,7 @@ public class Game : MScene
 	public MSound sounds;
 	private AudioClip audio;
 
-	void changeCtartGame()
+	void changeStartGame()
 	{
 		startgame = false;
 	}
@@ -54,7 +54,7 @@ public class Game : MScene
 	protected override void InitGui ()
 	{
 		// startgame stays true only for the first second after InitGui.
-		Invoke("changeCtartGame", 1.0f);
+		Invoke("changeStartGame", 1.0f);
 		RenameLabels ();
 		showTutorial ();
 		Input.multiTouchEnabled = true;

@@ -54,9 +54,9 @@ public class GlobalGenerate : MonoBehaviour {
         for (int j = 0; j < count; j++)
             for (int i = 0; i < count; i++)
             {
-                GameObject tile = Instantiate(Resources.Load("Grid", typeof(GameObject))) as GameObject;
-                tile.GetComponent<GridScript>().id = j * count + i;
-                tile.name = "Grid" + tile.GetComponent<GridScript>().id.ToString();
+                GameObject grid = Instantiate(Resources.Load("Grid", typeof(GameObject))) as GameObject;
+                grid.GetComponent<GridScript>().id = j * count + i;
+                grid.name = "Grid" + grid.GetComponent<GridScript>().id.ToString();
 
 
             }
@@ -129,8 +129,8 @@ public class GlobalGenerate : MonoBehaviour {
         {
             if (maxTree != 0)
             {
-                int Flag = UnityEngine.Random.Range(1, maxTree);
-                if (Flag == 1 && !tile.GetComponent<tileScript>().blockFlag)
+                int random = UnityEngine.Random.Range(1, maxTree);
+                if (random == 1 && !tile.GetComponent<tileScript>().blockFlag)
                 {
                     tile.GetComponent<tileScript>().treeFlag = true;
                 }

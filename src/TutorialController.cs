@@ -36,8 +36,8 @@ public class TutorialController : MonoBehaviour
     private string TutorialStep4;
     private string TutorialStep5;
     private string TutorialStep6;
-    private string TuturialStep7;
-    private string TuturialStep8;
+    private string TutorialStep7;
+    private string TutorialStep8;
     /// <summary>
     /// Lazy singleton: uses the scene instance if one exists, otherwise creates a bare GameObject
     /// whose inspector fields are all unset.
@@ -72,8 +72,8 @@ public class TutorialController : MonoBehaviour
         TutorialStep4 = Localization.getText("TutorialStep4");
         TutorialStep5 = Localization.getText("TutorialStep5");
         TutorialStep6 = Localization.getText("TutorialStep6");
-        TuturialStep7 = Localization.getText("TutorialStep7");
-        TuturialStep8 = Localization.getText("TutorialStep8");
+        TutorialStep7 = Localization.getText("TutorialStep7");
+        TutorialStep8 = Localization.getText("TutorialStep8");
     }
     private bool _TutorialActive = false;
     public bool TutorialActive
@@ -301,7 +301,7 @@ public class TutorialController : MonoBehaviour
                 buildBtn.enable = true;
                 infobox.SetActive(true);
                 DisableHighlight();
-                GameObject.Find("tutorialLabel").GetComponent<MLabel>().text = TuturialStep7;
+                GameObject.Find("tutorialLabel").GetComponent<MLabel>().text = TutorialStep7;
 
                 buildBtn.GetComponent<ColorHighlight>().enabled = true;
                 btn = buildBtn.name;
@@ -340,7 +340,7 @@ public class TutorialController : MonoBehaviour
                 tab.GetComponent<TabBarScript>().btn5.enable = true;
                 tab.GetComponent<TabBarScript>().btn6.enable = true;
                 infobox.SetActive(true);
-                GameObject.Find("tutorialLabel").GetComponent<MLabel>().text = TuturialStep8;
+                GameObject.Find("tutorialLabel").GetComponent<MLabel>().text = TutorialStep8;
 
                 LevelController.instance.level = 2;
                 GameObject.Find("Zoom-").GetComponent<MButton>().enable = true;
