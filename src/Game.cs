@@ -97,9 +97,8 @@ public class Game : MScene
 	{
 		buildWindow.gameObject.transform.localScale = Vector3.one;
 
-		// The 3s cancel, so this is the view width over the window width. A 10-wide view and a
-		// 5-wide window give a scale of 2.
-		float s = 3 * MApplication.instance.worldViewArea.width / 3 / buildWindow.width;
+		// The view width over the window width: a 10-wide view and a 5-wide window give a scale of 2.
+		float s = MApplication.instance.worldViewArea.width / buildWindow.width;
 		buildWindow.scaleY = s;
 		buildWindow.scaleX = s;
 	}
@@ -216,8 +215,8 @@ public class Game : MScene
 				// shown, back closes the open window or else opens pause; with Finish shown, it
 				// goes to the menu.
 				if (GameObject.Find ("Pause")) {
-					if (GameObject.Find ("Pause").gameObject.activeSelf) {
-						GameObject.Find ("Pause").gameObject.SetActive (false);
+					if (GameObject.Find ("Pause").activeSelf) {
+						GameObject.Find ("Pause").SetActive (false);
 						Time.timeScale = 1.0f;
 						WindowsController.instance.GUIShow ();
 					}

@@ -55,7 +55,7 @@ public class LTBezier
 
         while (low < high)
         {
-            index = low + (int)(((high - low) / 2) | 0);
+            index = low + (high - low) / 2;
             if (arcLengths[index] < targetLength)
             {
                 low = index + 1;

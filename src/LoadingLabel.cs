@@ -1,7 +1,6 @@
-public class LoadingLabel : UnityEngine.MonoBehaviour {
-	public LoadingLabel () {
-	}
+using UnityEngine;
 
+public class LoadingLabel : MonoBehaviour {
 	/// <summary>
 	/// Runs once before the first frame; needs an MLabel on this object.
 	/// </summary>

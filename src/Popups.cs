@@ -62,10 +62,9 @@ public class MPause :MScene
 	public MButton replayBtn;
 
 	/// <summary>
-	/// The new modifier hides the inherited shown field. Only MPause.shown is set here: true in
-	/// InitGui, false in OnDestroy.
+	/// True in InitGui, false in OnDestroy.
 	/// </summary>
-	static public new bool shown = false;
+	static public bool shown = false;
 
 	protected override void InitGui ()
 	{

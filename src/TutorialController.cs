@@ -91,12 +91,12 @@ public class TutorialController : MonoBehaviour
             if (value)
             {
 
-                (GameObject.Find("Char").gameObject.renderer as SpriteRenderer).sprite = Resources.Load<Sprite>("image/okno_personajga"); ;
+                (GameObject.Find("Char").renderer as SpriteRenderer).sprite = Resources.Load<Sprite>("image/okno_personajga");
                 GameObject.Find("CharName").renderer.enabled = true;
             }
             else
             {
-                (GameObject.Find("Char").gameObject.renderer as SpriteRenderer).sprite = Resources.Load<Sprite>("image/pers_logo");
+                (GameObject.Find("Char").renderer as SpriteRenderer).sprite = Resources.Load<Sprite>("image/pers_logo");
                 GameObject.Find("CharName").renderer.enabled = false;
             }
         }
@@ -135,9 +135,6 @@ public class TutorialController : MonoBehaviour
             GameObject.Find("Zoom-").GetComponent<MButton>().enable = false;
             stateTutorial = state;
             Debug.Log("TUTORIAL: " + state);
-            // Unused; kept in this form it still needs "Main Camera" to exist or Find returns
-            // null.
-            Vector2 _mainCamera = GameObject.Find("Main Camera").transform.position;
             if (state == 1)
             {
                 btn = buildBtn.name;
@@ -429,8 +426,8 @@ public class TutorialController : MonoBehaviour
     }
 
     /// <summary>
-    /// Invoked by name as delayed callbacks from elsewhere; renaming them breaks those string
-    /// calls.
+    /// Callbacks for Invoke, which calls them by name: state 27 invokes winTut; nothing invokes
+    /// Run9, Run14 or Run19.
     /// </summary>
     void Run9()
     {

@@ -118,7 +118,6 @@ public class WindowsController : MonoBehaviour
             levelUp.SetActive(false);
             buildingInfo.SetActive(false);
             shop.SetActive(false);
-            buildingInfo.SetActive(false);
         }
     }
     public void GUIHide()

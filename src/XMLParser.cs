@@ -80,7 +80,6 @@ public class XMLNode : Hashtable
                 if (only_list)
                 {
                     temp_node = (XMLNode)temp_node_list[int.Parse(names[i])];
-                    temp_obj = temp_node;
                     only_list = false;
                 }
                 else
@@ -89,19 +88,11 @@ public class XMLNode : Hashtable
                     temp_obj = temp_node[names[i]];
                     if (temp_obj is ArrayList)
                     {
-                        temp_node_list = (XMLNodeList)(temp_obj as ArrayList);
+                        temp_node_list = (XMLNodeList)temp_obj;
                         only_list = true;
                     }
                     else
                     {
-                        if (i != names.Length - 1)
-                        {
-                            string temp_str = string.Empty;
-                            for (int j = 0; j <= i; j++)
-                            {
-                                temp_str += '>' + names[j];
-                            }
-                        }
                         return temp_obj;
                     }
                 }
@@ -124,11 +115,10 @@ public class XMLNodeList : ArrayList
 
     public XMLNode Pop()
     {
-        XMLNode _Node = null;
         // Throws on an empty list, since Count - 1 is -1.
-        _Node = (XMLNode)this[Count - 1];
-        Remove(_Node);
-        return _Node;
+        XMLNode node = (XMLNode)this[Count - 1];
+        Remove(node);
+        return node;
     }
 
     public int Push(XMLNode item)

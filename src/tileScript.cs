@@ -78,7 +78,7 @@ public class tileScript : MonoBehaviour
 
             HighlightController.instance.ChangeHighlight(false);
 
-            BCS.instance.CreateBuilding(gameObject.GetComponent<tileScript>());
+            BCS.instance.CreateBuilding(this);
         }
 
 
